@@ -29,6 +29,7 @@ public class Envent : MonoBehaviour
     }
     void ScriptUpdate()
     {
+        Clear_monster = GameObject.FindGameObjectsWithTag("monster");  //호출 시점의 몬스터 목록 (웨이브 첫 스폰 직후에 실행될 수 있음)
         // No objects tagged "monster" means the wave has been cleared.
         if (Clear_monster.Length == 0)
         {
