@@ -89,8 +89,7 @@ public class GameTrigger : MonoBehaviour
                 WinButton = GameObject.Find("SSB").transform.GetChild(0).gameObject.GetComponent<Text>();
                 WinPanel = GameObject.Find("Start_Stage_Panel").transform.GetChild(0).gameObject.GetComponent<Text>();
                 WinPanel.text = "승리의 밤";
-                // Overwrites the previous line, so only "승리" is shown.
-                WinPanel.text = "승리";
+                WinButton.text = "승리";
                 break;
         }
     }
