@@ -30,6 +30,16 @@ public class GameTests
         Engine.Run(0.3f);
     }
 
+    /// <summary>Clicks every 0.32 s, at most tries times, until the night panel's button shows again.</summary>
+    static void SwingUntilThePanelReturns(int tries)
+    {
+        for (int i = 0; i < tries && GameObject.Find("SSB") == null; i++)
+        {
+            Engine.Click();
+            Engine.Run(0.3f);
+        }
+    }
+
     static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     static string Text(string name) => Get<Text>(name).text;
     static GameObject PlayerObject => GameObject.FindWithTag("player");
@@ -164,11 +174,7 @@ public class GameTests
     {
         Game();
         Engine.Press("SSB");
-        for (int i = 0; i < 150 && GameObject.Find("SSB") == null; i++)
-        {
-            Engine.Click();
-            Engine.Run(0.3f);
-        }
+        SwingUntilThePanelReturns(150);
         Assert.Equal("2일밤", Text("Night"));
         Engine.Run(3f);
         Assert.InRange(PlayerPrefs.GetInt("GetMoney"), 800, 1992);
@@ -302,11 +308,7 @@ public class GameTests
         Player.PlayerHP = 1000000;
         PlayerPrefs.SetInt("StageNumber", 6);
         Engine.Press("SSB");
-        for (int i = 0; i < 400 && GameObject.Find("SSB") == null; i++)
-        {
-            Engine.Click();
-            Engine.Run(0.3f);
-        }
+        SwingUntilThePanelReturns(400);
         Assert.Equal("승리의 밤", Text("Night"));
         Assert.Equal("승리", Text("SSB_Label"));
         Engine.Press("SSB");
