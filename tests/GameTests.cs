@@ -276,7 +276,7 @@ public class GameTests
         for (int night = 1; night <= 7; night++)
         {
             Game();
-            Player.PlayerHP = 1000000;
+            PlayerPrefs.SetInt("DU", 100);      // 방어력 100: 피해 없음 (회복은 HP를 150으로 되돌림)
             PlayerPrefs.SetInt("StageNumber", night - 1);
             Engine.Press("SSB");
             Engine.Run(sizes[night - 1] + 1);
@@ -305,7 +305,7 @@ public class GameTests
     public void ClearingTheSeventhNightReadsVictoryAndItsButtonLeadsToTheWinScene()
     {
         Game();
-        Player.PlayerHP = 1000000;
+        PlayerPrefs.SetInt("DU", 100);      // 방어력 100: 피해 없음 (회복은 HP를 150으로 되돌림)
         PlayerPrefs.SetInt("StageNumber", 6);
         Engine.Press("SSB");
         SwingUntilThePanelReturns(400);
