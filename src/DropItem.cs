@@ -17,7 +17,7 @@ public class DropItem : MonoBehaviour
     {
         monster = this.gameObject.GetComponent<Transform>();
         item = GetComponent<Transform>();
-        obj = GetComponent<GameObject>();
+        obj = this.gameObject;
     }
 
     void Update()

@@ -28,11 +28,11 @@ public class HPbar : MonoBehaviour
         {
             // Each heal pack restores 35% of max HP: 52.5 HP when max is 150.
             recovery = attribute.PlayerMAXHP * 0.35f;
-            // Clamped to a fixed 150, not to PlayerMAXHP.
-            if (attribute.PlayerHP + recovery > 150f)
+            // Clamped to PlayerMAXHP.
+            if (attribute.PlayerHP + recovery > attribute.PlayerMAXHP)
             {
                 Debug.Log("100");
-                attribute.PlayerHP = 150f;
+                attribute.PlayerHP = attribute.PlayerMAXHP;
             }
             else
             {

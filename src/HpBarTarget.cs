@@ -17,7 +17,7 @@ public class HpBarTarget : MonoBehaviour
     {
 
         Vector3 position = new Vector3(-4.5f, 0, 0);
-        Vector3 vec = target.position - transform.forward + position;
+        Vector3 vec = target.position - transform.position + position;
         Quaternion rotate = Quaternion.LookRotation(vec);
         transform.rotation = rotate;
     }

@@ -45,8 +45,8 @@ public class MonsterAI : MonoBehaviour
         float shortDis = Vector3.Distance(Target.transform.position, transform.position);
 
         speed -= Time.deltaTime;
-        // Attacks only within 1 unit, and at most once every AttackSpeed seconds.
-        if (shortDis <= 1 && speed <=0f)
+        // Attacks only while alive, within 1 unit, and at most once every AttackSpeed seconds.
+        if (shortDis <= 1 && speed <=0f && HP > 0)
         {
             Invoke("WalkAni",0.2f);
             ani.SetBool("AttackMonster", true);
@@ -55,11 +55,11 @@ public class MonsterAI : MonoBehaviour
             speed = AttackSpeed;
             Invoke("AttackAni",0.2f);
         }
-        // This check repeats every frame while HP stays at or below zero, until DropItem destroys
-        // the object.
-        if (HP <= 0)
+        // Runs once: the DeadMonster flag marks a monster that is already dying, which stops where it is.
+        if (HP <= 0 && !ani.GetBool("DeadMonster"))
         {
             ani.SetBool("DeadMonster", true);
+            nvAgent.isStopped = true;
             Invoke("DeadAni",0.2f);
         }
     }

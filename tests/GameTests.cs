@@ -259,7 +259,7 @@ public class GameTests
     }
 
     [Fact]
-    public void HealingStopsAtOneHundredFifty()
+    public void HealingStopsAtTheMaxHp()
     {
         Game();
         Player.PlayerHP = 140;

@@ -83,10 +83,12 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public Vector3 destination;
+        public bool isStopped;
 
-        /// <summary>Walks straight over flat ground toward the destination, speed units a second.</summary>
+        /// <summary>Unless stopped, walks straight over flat ground toward the destination, speed units a second.</summary>
         internal void Walk()
         {
+            if (isStopped) return;
             Vector3 from = transform.position;
             Vector3 to = new Vector3(destination.x, from.y, destination.z);
             float step = speed * Time.deltaTime;
