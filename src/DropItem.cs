@@ -41,9 +41,9 @@ public class DropItem : MonoBehaviour
         if (rand == 1)
         {
             // Moved one unit along z so the two drops don't overlap.
-            GameObject monster2 = Instantiate(items[1], item.position, Quaternion.identity);
+            GameObject secondItem = Instantiate(items[1], item.position, Quaternion.identity);
             Vector3 spawnLoc2 = new Vector3(0, 0, 1);
-            monster2.transform.position += spawnLoc2;
+            secondItem.transform.position += spawnLoc2;
         }
         // Destroys the parent object, which takes this component with it.
         Destroy(this.transform.parent.gameObject);

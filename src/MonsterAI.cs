@@ -16,7 +16,7 @@ public class MonsterAI : MonoBehaviour
     public int HP;                  //몬스터 체력
     public int AttackPower;             //몬스터 공격력
     public float AttackSpeed;             // 몬스터 공격속도
-    float speed;                    //몬스터 스피드
+    float attackTimer;              //몬스터 공격 대기시간
 
     Charactor PlayerAttr;
     Animator ani;
@@ -28,8 +28,7 @@ public class MonsterAI : MonoBehaviour
         item = this.gameObject.GetComponent<DropItem>();
         Target = GameObject.FindWithTag("player");
         ani = GetComponent<Animator>();
-        // speed acts as the attack cooldown timer, not a movement speed.
-        speed = AttackSpeed;
+        attackTimer = AttackSpeed;
 
     }
 
@@ -44,15 +43,15 @@ public class MonsterAI : MonoBehaviour
 
         float shortDis = Vector3.Distance(Target.transform.position, transform.position);
 
-        speed -= Time.deltaTime;
+        attackTimer -= Time.deltaTime;
         // Attacks only while alive, within 1 unit, and at most once every AttackSpeed seconds.
-        if (shortDis <= 1 && speed <=0f && HP > 0)
+        if (shortDis <= 1 && attackTimer <=0f && HP > 0)
         {
             Invoke("WalkAni",0.2f);
             ani.SetBool("AttackMonster", true);
             // PDamage takes a float, so the int attack power is sent as the message argument.
             Target.SendMessageUpwards("PDamage", AttackPower); //플레이어의 PDamage(함수)를 찾아 감소시킬 변수의 값 넘겨주기
-            speed = AttackSpeed;
+            attackTimer = AttackSpeed;
             Invoke("AttackAni",0.2f);
         }
         // Runs once: the DeadMonster flag marks a monster that is already dying, which stops where it is.
