@@ -39,8 +39,6 @@ public class MonsterAI : MonoBehaviour
         ani.SetBool("WalkMonster", true);
 
 
-        Vector3 dist = (Target.transform.position - transform.position).normalized;
-
         float shortDis = Vector3.Distance(Target.transform.position, transform.position);
 
         attackTimer -= Time.deltaTime;

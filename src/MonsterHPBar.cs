@@ -22,7 +22,7 @@ public class MonsterHPBar : MonoBehaviour
     void Update()
     {
         // Casts to float so that integer division does not round the ratio down to 0.
-        HPBar.value = (float)attribute.HP / (float)attribute.HPMAX;
+        HPBar.value = (float)attribute.HP / attribute.HPMAX;
         HPBar.transform.position = HeadUpPosition.transform.position; //HP Bar 위치 좌표를 HP Bar본체 위치 좌표로 선언 -> Why? HP Bar본체의 위치는 변하기 때문에
         // Negative HP is clamped to 0 by the slider, so the bar still hides.
         if (HPBar.value == 0f)
